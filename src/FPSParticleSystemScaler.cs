@@ -15,6 +15,14 @@ public class FPSParticleSystemScaler : MonoBehaviour {
 	}
 	
 	void  Update (){
-		
+		// Rescales the particle systems under this object when the scale has been changed.
+		if (particlesScale != oldScale) {
+			float scale = particlesScale / oldScale;
+			foreach (ParticleSystem particles in GetComponentsInChildren<ParticleSystem> ()) {
+				particles.startSize *= scale;
+				particles.startSpeed *= scale;
+			}
+			oldScale = particlesScale;
+		}
 	}
 }

@@ -29,6 +29,35 @@ public class dummy_graphics : MonoBehaviour
 
 	public void fire_pressed ()
 	{
-		
+		// No shot before permit_to_fire has run.
+		if (!GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ().fire_permitted) {
+			return;
+		}
+		// The ray from the camera through the crosshair; nothing hit, nothing happens.
+		RaycastHit hit;
+		if (!Physics.Raycast (Camera.main.ScreenPointToRay (new Vector3 (screen_width_mid, screen_height_mid, 0)), out hit)) {
+			return;
+		}
+		Gun.flag_alarmed = true;
+		GameObject hit_obj = hit.collider.gameObject;
+		if (bullet_manager.Instance.should_golden_bullet (hit_obj)) {
+			// The last enemy gets the golden bullet, flown from the camera.
+			GameObject bullet = Instantiate (golden_bullet, Camera.main.transform.position, Camera.main.transform.rotation) as GameObject;
+			bullet.SendMessage ("set_final_target", hit.point);
+			bullet.SendMessage ("set_final_gb", hit_obj);
+			return;
+		}
+		Instantiate (simple_bullet, hit.point, Quaternion.identity);
+		float damage = bullet_manager.Instance.bullet_damage_capacity;
+		if (hit_obj.GetComponent<on_barrel_explode> () != null) {
+			hit_obj.SendMessage ("explode_barrel");
+		} else if (hit_obj.GetComponent<humvee_controller> () != null) {
+			hit_obj.SendMessage ("damage", (int)damage);
+		} else if (hit_obj.tag == "body" || hit_obj.tag == "chest") {
+			// A body part passes the hit to the enemy above it.
+			hit_obj.GetComponentInParent<enemy_damage> ().damage_is (damage);
+		} else {
+			hit_obj.SendMessage ("damage_is", damage, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }

@@ -77,7 +77,7 @@ public class golden_bullet_sounds : MonoBehaviour
 
 	public void get_player ()
 	{
-
+		audio_player = gameObject.GetComponent<AudioSource> ();
 	}
 
 }

@@ -73,7 +73,7 @@ public class on_barrel_explode : MonoBehaviour {
 				}
 
 				//and then inform soldier to shoot at the hero
-				g.SendMessage ("start_shooting");
+				g.SendMessage ("start_firing");
 
 			}
 		}
