@@ -14,6 +14,9 @@ public class scene {
 		Engine.reset ();
 		Random.InitState (3);
 		GameManager.level_no = 0;
+		GameManager.soldier_killed = GameManager.humvee_destroyed = 0;
+		GameManager.waves_completed = false;
+		InGameGUI.agent_arrive_or_not = false;
 		GameManager1.isSoundMute = false;
 		golden_effect_controller.is_golden_bullet = false;
 		Gun.flag_alarmed = false;
