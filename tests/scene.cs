@@ -73,6 +73,10 @@ public class scene {
 
 	public static void kill (GameObject enemy) { enemy.SendMessage ("damage_is", 100f); }
 
+	public static GameObject named (string name) {
+		return System.Array.Find (GameObject.FindGameObjectsWithTag ("Untagged"), g => g.name == name);
+	}
+
 	public static bool logged (string text) { return Debug.logged.Exists (l => l.Contains (text)); }
 
 	// Aims the main camera at the point and clicks the Fire button.
