@@ -16,8 +16,10 @@ public static class Vungle {
 	public static event Action<string, bool> adPlayableEvent;
 	public static event Action onInitializeEvent;
 	public static event Action<string> onLogEvent;
+#pragma warning disable 67 // raised when an ad is prepared, and none is here
 	public static event Action<string, string> onPlacementPreparedEvent;
 	public static event Action<string, string> onVungleCreativeEvent;
+#pragma warning restore 67
 
 	static HashSet<string> playable = new HashSet<string> ();
 

@@ -52,22 +52,23 @@ public class enemy_tests : scene {
 		car.SendMessage ("damage", 100);
 		car.SendMessage ("damage", 100);
 		car.SendMessage ("explode");
+		destroyed_once (1);
+	}
+
+	// Gone, counted once, and its wreck left with the given number of explosions.
+	static void destroyed_once (int explosions) {
 		Engine.frame ();
 		Assert.Null (GameObject.FindGameObjectWithTag ("humvee"));
 		Assert.Equal (1, GameManager.humvee_destroyed);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("wreck"));
-		Assert.Single (GameObject.FindGameObjectsWithTag ("explosion"));
+		Assert.Equal (explosions, GameObject.FindGameObjectsWithTag ("explosion").Length);
 	}
 
 	[Fact]
 	public void exploded_humvee_leaves_its_wreck () {
 		GameObject car = humvee ();
 		car.SendMessage ("explode");
-		Engine.frame ();
-		Assert.Null (GameObject.FindGameObjectWithTag ("humvee"));
-		Assert.Equal (1, GameManager.humvee_destroyed);
-		Assert.Single (GameObject.FindGameObjectsWithTag ("wreck"));
-		Assert.Empty (GameObject.FindGameObjectsWithTag ("explosion"));
+		destroyed_once (0);
 	}
 
 	[Fact]

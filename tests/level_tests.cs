@@ -43,14 +43,18 @@ public class level_tests : scene {
 		Assert.Equal (said, logged ("level number is greater than what we have made"));
 	}
 
-	[Fact]
-	public void level_is_won_once_the_waves_are_out_no_soldier_is_left_and_the_humvee_is_destroyed () {
-		level (true, 1);
+	static void start_and_kill_the_soldiers () {
 		Engine.start ();
 		Engine.frames (2);
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag ("enemy_soldier")) kill (enemy);
 		Engine.frames (30);
 		Assert.Equal (0, gui.Mode);
+	}
+
+	[Fact]
+	public void level_is_won_once_the_waves_are_out_no_soldier_is_left_and_the_humvee_is_destroyed () {
+		level (true, 1);
+		start_and_kill_the_soldiers ();
 
 		Engine.run_until (() => GameManager.waves_completed, 200);
 		Engine.frames (30);
@@ -66,11 +70,7 @@ public class level_tests : scene {
 	[Fact]
 	public void without_the_agent_only_a_simple_level_is_won () {
 		level (false, 0);
-		Engine.start ();
-		Engine.frames (2);
-		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag ("enemy_soldier")) kill (enemy);
-		Engine.frames (30);
-		Assert.Equal (0, gui.Mode);
+		start_and_kill_the_soldiers ();
 
 		InGameGUI.agent_arrive_or_not = true;
 		Engine.frames (30);
