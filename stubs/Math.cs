@@ -14,7 +14,6 @@ namespace UnityEngine {
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
-		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -23,9 +22,7 @@ namespace UnityEngine {
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3 (-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 		// Approximate, as in Unity.
 		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }

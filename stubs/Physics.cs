@@ -37,9 +37,7 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics {
@@ -53,7 +51,7 @@ namespace UnityEngine {
 					float d = col.enter (ray);
 					if (d >= 0f && d < best) {
 						best = d;
-						hitInfo = new RaycastHit { point = ray.GetPoint (d), distance = d, collider = col };
+						hitInfo = new RaycastHit { point = ray.GetPoint (d), collider = col };
 					}
 				}
 			}
