@@ -1,10 +1,10 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
-using static example;
+using static example_level;
 
 // Job 12: the ads, on stand-ins that have no ad to show.
-public class ads_tests : scene {
+public class ads_tests : test_scene {
 
 	vungle_implementation vungle;
 

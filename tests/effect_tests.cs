@@ -1,9 +1,9 @@
 using UnityEngine;
 using Xunit;
-using static example;
+using static example_level;
 
 // Job 13: the effect helpers.
-public class effect_tests : scene {
+public class effect_tests : test_scene {
 
 	[Fact]
 	public void helpers_slow_their_clip_detach_and_turn_on_each_enable () {

@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
-using static example;
+using static example_level;
 
 // Jobs 4, 5 and 8: the humvee, the barrel and the enemies' health.
-public class enemy_tests : scene {
+public class enemy_tests : test_scene {
 
 	// The spawner sends one humvee, which has two end points to pick from by its spawn id.
 	static GameObject humvee () {
@@ -17,7 +17,7 @@ public class enemy_tests : scene {
 		car.AddComponent<NavMeshAgent> ();
 		humvee_controller controller = car.AddComponent<humvee_controller> ();
 		controller.weapon = make ("Gun", Vector3.zero, "Untagged", car);
-		controller.weapon.AddComponent<probe> ();
+		controller.weapon.AddComponent<message_probe> ();
 		controller.destroyed_car = prefab ("Wreck", "wreck");
 		controller.air_strike_explosion = prefab ("Explosion", "explosion");
 		enemy_spawner spawner = make ("enemy_spawner", Vector3.zero, "enemy_spawner").AddComponent<enemy_spawner> ();
@@ -32,7 +32,7 @@ public class enemy_tests : scene {
 	[Fact]
 	public void humvee_drives_to_its_end_point_stops_inside_its_distance_and_fires () {
 		GameObject car = humvee ();
-		probe weapon = car.GetComponentInChildren<probe> ();
+		message_probe weapon = car.GetComponentInChildren<message_probe> ();
 		Assert.True (Engine.run_until (() => weapon.got.Count > 0, 300));
 		Assert.Equal (new[] { "start_firing" }, weapon.got);
 		Vector3 at = car.transform.position;
@@ -78,13 +78,13 @@ public class enemy_tests : scene {
 		float[] away = { 5.9f, 6f, 14.9f, 15f };
 		enemy_damage[] soldiers = Array.ConvertAll (away, x => {
 			GameObject soldier = make ("Soldier", new Vector3 (x, 0, 20), "enemy_soldier");
-			soldier.AddComponent<probe> ();
+			soldier.AddComponent<message_probe> ();
 			return soldier.AddComponent<enemy_damage> ();
 		});
 		GameObject voice = make ("interactive_sound", Vector3.zero);
 		voice.AddComponent<AudioSource> ();
 		voice.AddComponent<interactive_sound_player> ().barrel_blast = new AudioClip ("barrel blast", 1f);
-		probe music = make ("Music", Vector3.zero, "ingame_music").AddComponent<probe> ();
+		message_probe music = make ("Music", Vector3.zero, "ingame_music").AddComponent<message_probe> ();
 		Engine.start ();
 
 		barrel.SendMessage ("explode_barrel");
@@ -92,7 +92,7 @@ public class enemy_tests : scene {
 		Engine.frames (2);
 		Assert.Equal (new[] { true, false, false, false }, Array.ConvertAll (soldiers, s => s.is_dead));
 		Assert.Equal (new[] { 100f, 50f, 50f, 100f }, Array.ConvertAll (soldiers, s => s.total_health));
-		Assert.All (soldiers, s => Assert.Equal (new[] { "start_firing" }, s.GetComponent<probe> ().got));
+		Assert.All (soldiers, s => Assert.Equal (new[] { "start_firing" }, s.GetComponent<message_probe> ().got));
 		Assert.Equal (new[] { "barrel blast" }, AudioSource.played);
 		Assert.Equal (new[] { "change_music 2" }, music.got);
 		Assert.True (barrel == null);

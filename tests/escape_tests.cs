@@ -1,9 +1,9 @@
 using UnityEngine;
 using Xunit;
-using static example;
+using static example_level;
 
 // Job 10: the escape mission's gentle man, the agent.
-public class escape_tests : scene {
+public class escape_tests : test_scene {
 
 	Animator anim;
 	GameObject man;

@@ -1,15 +1,15 @@
 using System;
 using UnityEngine;
 using Xunit;
-using static example;
+using static example_level;
 
 // Jobs 1 and 9: the level start, and the level's outcome.
-public class level_tests : scene {
+public class level_tests : test_scene {
 
 	[Fact]
 	public void level_start_builds_the_level_and_starts_play () {
 		level (true, 1);
-		probe tutorial = make ("tutorial", Vector3.zero, "tut_manager").AddComponent<probe> ();
+		message_probe tutorial = make ("tutorial", Vector3.zero, "tut_manager").AddComponent<message_probe> ();
 		Engine.start ();
 		Assert.Equal (0f, Time.timeScale);
 		Assert.Equal (-1, gui.Mode);

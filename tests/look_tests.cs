@@ -1,10 +1,10 @@
 using System;
 using UnityEngine;
 using Xunit;
-using static example;
+using static example_level;
 
 // Job 2: the environment's look at level start.
-public class look_tests : scene {
+public class look_tests : test_scene {
 
 	env_start_meta look;
 	Color[] colors = { new Color (0.8f, 0.5f, 0.3f), new Color (0.9f, 0.9f, 0.8f), new Color (0.1f, 0.1f, 0.3f) };

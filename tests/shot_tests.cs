@@ -2,10 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
-using static example;
+using static example_level;
 
 // Jobs 6 and 7: the player's shot through the Fire button, and the golden bullet.
-public class shot_tests : scene {
+public class shot_tests : test_scene {
 
 	InGameGUI permit;
 
@@ -23,7 +23,7 @@ public class shot_tests : scene {
 	// A soldier whose collider is on itself, or on a body part under it.
 	static enemy_damage enemy (Vector3 at, float health, string part = null) {
 		GameObject soldier = make ("Soldier", at, "enemy_soldier");
-		soldier.AddComponent<probe> ();
+		soldier.AddComponent<message_probe> ();
 		(part == null ? soldier : make (part, at, part, soldier)).AddComponent<SphereCollider> ();
 		enemy_damage damage = soldier.AddComponent<enemy_damage> ();
 		damage.total_health = health;

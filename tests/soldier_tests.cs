@@ -1,10 +1,10 @@
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
-using static example;
+using static example_level;
 
 // Job 3: the soldier's patrol and cover. The Animator's Play stands in for the controller's states.
-public class soldier_tests : scene {
+public class soldier_tests : test_scene {
 
 	GameObject soldier;
 	NavMeshAgent agent;

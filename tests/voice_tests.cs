@@ -1,10 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static example;
+using static example_level;
 
 // Job 11: the voice lines.
-public class voice_tests : scene {
+public class voice_tests : test_scene {
 
 	interactive_sound_player lines;
 

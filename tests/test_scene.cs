@@ -2,15 +2,15 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
-using static example;
+using static example_level;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 // What the tests share: a fresh engine and game state for each test, and a script that records the
 // messages a scene object receives.
-public class scene {
+public class test_scene {
 
-	public scene () {
+	public test_scene () {
 		Engine.reset ();
 		Random.InitState (3);
 		GameManager.level_no = 0;
@@ -87,7 +87,7 @@ public class scene {
 	}
 }
 
-public class probe : MonoBehaviour {
+public class message_probe : MonoBehaviour {
 	public List<string> got = new List<string> ();
 	void start_firing () { got.Add ("start_firing"); }
 	void custom_start () { got.Add ("custom_start"); }
