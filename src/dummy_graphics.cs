@@ -33,15 +33,15 @@ public class dummy_graphics : MonoBehaviour
 		if (!GameObject.FindGameObjectWithTag ("ingamegui").GetComponent<InGameGUI> ().fire_permitted) {
 			return;
 		}
-		// The ray from the camera through the crosshair; nothing hit, nothing happens.
+		// Every shot raises the alarm. The ray goes from the camera through the crosshair; a miss does nothing more.
+		Gun.flag_alarmed = true;
 		RaycastHit hit;
 		if (!Physics.Raycast (Camera.main.ScreenPointToRay (new Vector3 (screen_width_mid, screen_height_mid, 0)), out hit)) {
 			return;
 		}
-		Gun.flag_alarmed = true;
 		GameObject hit_obj = hit.collider.gameObject;
-		if (bullet_manager.Instance.should_golden_bullet (hit_obj)) {
-			// The last enemy gets the golden bullet, flown from the camera.
+		if ((hit_obj.tag == "enemy_soldier" || hit_obj.tag == "body" || hit_obj.tag == "chest") && bullet_manager.Instance.should_golden_bullet (hit_obj)) {
+			// The last enemy hit gets the golden bullet, flown from the camera.
 			GameObject bullet = Instantiate (golden_bullet, Camera.main.transform.position, Camera.main.transform.rotation) as GameObject;
 			bullet.SendMessage ("set_final_target", hit.point);
 			bullet.SendMessage ("set_final_gb", hit_obj);

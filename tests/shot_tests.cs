@@ -38,7 +38,7 @@ public class shot_tests : test_scene {
 
 	[Fact]
 	public void fire_hands_the_hit_to_what_the_crosshair_is_on () {
-		enemy_damage soldier = enemy (new Vector3 (-4, 2, 20), 300);
+		enemy_damage soldier = enemy (new Vector3 (-4, 2, 20), 200);
 		enemy_damage chested = enemy (new Vector3 (4, 2, 20), 300, "chest");
 		GameObject humvee = make ("Humvee", new Vector3 (0, 2, 40));
 		foreach (string points_tag in new[] { "humvee_spawn_pos", "humvee_end_pos" }) {
@@ -56,27 +56,31 @@ public class shot_tests : test_scene {
 		fire_at (soldier.transform.position);
 		Assert.True (Gun.flag_alarmed);
 		fire_at (chested.transform.position);
-		Assert.Equal (new[] { 200f, 200f }, new[] { soldier.total_health, chested.total_health });
+		Assert.Equal (new[] { 100f, 200f }, new[] { soldier.total_health, chested.total_health });
+		// With one enemy left, the humvee and the barrel still take ordinary shots.
+		kill (soldier.gameObject);
 		fire_at (humvee.transform.position);
 		fire_at (humvee.transform.position);
 		Assert.Equal (1, GameManager.humvee_destroyed);
 		fire_at (barrel.transform.position);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("blast"));
 		Assert.Equal (5, GameObject.FindGameObjectsWithTag ("hole").Length);
+		Assert.False (golden_effect_controller.is_golden_bullet);
 		Assert.False (logged ("Error"));
 	}
 
 	[Fact]
-	public void no_shot_before_permit_to_fire_and_a_miss_does_nothing () {
+	public void no_shot_before_permit_to_fire_and_a_miss_only_raises_the_alarm () {
 		enemy_damage soldier = enemy (new Vector3 (0, 2, 20), 300);
 		Engine.start ();
 		Engine.frame ();
 		fire_at (soldier.transform.position);
+		Assert.False (Gun.flag_alarmed);
 		permit.StartCoroutine (permit.permit_to_fire ());
 		Engine.frame ();
 		fire_at (new Vector3 (0, 40, 20));
 		Assert.Equal (300f, soldier.total_health);
-		Assert.False (Gun.flag_alarmed);
+		Assert.True (Gun.flag_alarmed);
 		Assert.Empty (GameObject.FindGameObjectsWithTag ("hole"));
 	}
 
