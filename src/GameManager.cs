@@ -203,8 +203,9 @@ public class GameManager : MonoBehaviour {
 
 				// Set before call_game_end so the next Update returns at once.
 				is_game_end = true;
-				// Marks the result as won for the delayed message.
-				is_game_status = true;
+				// Marks the result as won for the delayed message, unless the level has already ended.
+				if (!game_end_called)
+					is_game_status = true;
 				// Ends the level as won.
 				call_game_end ();
 			}
@@ -222,8 +223,8 @@ public class GameManager : MonoBehaviour {
 		if (!game_end_called) {
 			// Set before Invoke so a second call in the same frame cannot queue a second message.
 			game_end_called = true;
-			// The result is read 0.4 seconds later, so a change to is_game_status in that gap
-			// changes what is sent.
+			// The result is read 0.4 seconds later; the end calls set is_game_status only before
+			// the first end, so the gap cannot change what is sent.
 			Invoke ("send_msg_for_game_end", 0.4f);
 
 			// The sound is picked by the result at call time.
@@ -262,9 +263,9 @@ public class GameManager : MonoBehaviour {
 
 		//set the game end status to failed, and call the above function!!
 		//below code url => will send the query to the 'InGameGUI' script!!
-		is_game_status = false;
-		// If the game already ended as won, this call changes is_game_status, but the delayed
-		// message then sends false.
+		if (!game_end_called)
+			is_game_status = false;
+		// If the game already ended, the first result stands.
 		call_game_end ();
 	}
 
@@ -289,7 +290,8 @@ public class GameManager : MonoBehaviour {
 
 		//so the is_game_status will be false, and game_end is also set to true here by default
 		//calling the corresponding things again
-		is_game_status = false;
+		if (!game_end_called)
+			is_game_status = false;
 		// Marks the level as ended for other scripts that read the static flag.
 		game_end_bool = true;
 		// Ends the level as lost.
@@ -305,8 +307,9 @@ public class GameManager : MonoBehaviour {
 
 		//success!!
 		game_end_bool = true;
-		// Marks the result as won.
-		is_game_status = true;
+		// Marks the result as won, unless the level has already ended.
+		if (!game_end_called)
+			is_game_status = true;
 		// Ends the level as won.
 		call_game_end ();
 	}

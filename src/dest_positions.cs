@@ -46,9 +46,10 @@ public class dest_positions : MonoBehaviour {
 		counter_fired = UnityEngine.Random.Range (0, dest_pos.Length);
 
 		//till the new destination position is free
-		while (pos_free_lock_fired[counter_fired]) {
-			// Redrawn until a free point is found; if every point is held this never ends, so
-			// there must be more points than soldiers holding them.
+		//when no other point is free, the caller keeps its own point
+		while (pos_free_lock_fired[counter_fired] && (counter_fired != recieve || System.Array.IndexOf (pos_free_lock_fired, false) >= 0)) {
+			// Redrawn until a free point is found, so there must be at least as many points as
+			// soldiers holding them.
 			counter_fired = UnityEngine.Random.Range (0, dest_pos.Length);
 		}
 
@@ -57,7 +58,7 @@ public class dest_positions : MonoBehaviour {
 		//soldier itself
 		if (recieve != -1) {
 			// The caller's old point is freed only after the new one is picked, so the soldier
-			// cannot get its own old point back.
+			// gets its own old point back only when every other point is held.
 			pos_free_lock_fired[recieve] = false;
 		}
 

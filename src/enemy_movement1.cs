@@ -133,7 +133,7 @@ public class enemy_movement1 : MonoBehaviour {
 
 
 	/// <summary>
-	/// Never set back to false, so the pillar run-to step happens only once in this soldier's life.
+	/// Set back to false when the soldier leaves the pillar, so each pillar gets its run-to step once.
 	/// </summary>
 	bool one_time; 												//to make sure that the code executes only once!
 
@@ -310,15 +310,15 @@ public class enemy_movement1 : MonoBehaviour {
 		//but yeah we will only go to the next position only 
 		//when the count reaches more than 5
 		if (counter_firing_mode >= 5) {
-			// Runs before firing mode as well; with target_point_firing still at the default zero
-			// vector, a soldier close to the world origin passes the distance test.
+			// Arrival counts only in firing mode, since target_point_firing stays at the default
+			// zero vector until then.
 			counter_firing_mode = 0;
 
 			//again calculate the distance, to see if the soldier is atleast near the target position
 			float dist = Vector3.Distance (transform.position, target_point_firing);
 
 			//if the distance is less than or equal to 1, and crouching is false
-			if (dist <= 1 && !crouching) {
+			if (dist <= 1 && !crouching && firing_mode_activated) {
 
 				//reset the path, 
 				navmesh.ResetPath ();
@@ -465,8 +465,8 @@ public class enemy_movement1 : MonoBehaviour {
 			//if the firing_stand_tag animatior is false on 0, meaning that he has stopped firing and he wants to change the script
 			if (!anim.GetCurrentAnimatorStateInfo (0).IsTag ("firing_stand_tag")) {
 
-				// Runs every frame while the soldier is out of the firing state, so
-				// fifteen_times_pillar counts frames, not firing rounds.
+				// Runs once per firing round at a pillar, since pillar_check is cleared below and
+				// set again only by the next firing animation.
 				print ("print for fire, for pillar");
 
 				//for check, only one time
@@ -479,6 +479,8 @@ public class enemy_movement1 : MonoBehaviour {
 				}
 				//now increment the fifteen variable, we need the firing things now.
 				fifteen_times_pillar++;
+				// Cleared so the next count waits for a fresh firing animation.
+				pillar_check = false;
 				//to be more safe on the crouching animation, let us think that he is standint there only, again and again
 				anim.SetBool ("crouch", false);
 			}
@@ -496,9 +498,9 @@ public class enemy_movement1 : MonoBehaviour {
 			anim.SetBool ("after_fire_simple_run", true);
 			// Slower after firing at a pillar.
 			navmesh.speed = 4f;						//agar pillar paer gaya hai to speed kam kardo, kyunki full speed to fire kar diya hoga. 				//agar pillar paer gaya hai to speed kam kardo, kyunki full speed to fire kar diya hoga.
-			// Ends the pillar checks; one_time stays true, so a later pillar will not get a second
-			// run-to spot.
+			// Ends the pillar checks; one_time is cleared so the next pillar gets its run-to spot.
 			pillar_bool = false;
+			one_time = false;
 
 			//now get the new position for the firing, and wander around
 			dest_positions_script.get_random_position_for_firing (this, recieve_pos_firing);
@@ -617,13 +619,12 @@ public class enemy_movement1 : MonoBehaviour {
 	public void stop_nav_mesh()
 	{
 
-		//if the code is null, and the navmesh has the path, then go ahead with the destroying of this code
-		if (navmesh != null && navmesh.hasPath) {
+		//if the navmesh is still there, then go ahead with the destroying of this code
+		if (navmesh != null) {
 
 			//stop the soldier, and remove the navmesh from here
 			navmesh.Stop ();
-			// Nothing is done unless the agent has a path, so a dead soldier standing still keeps
-			// its agent and this script stays enabled.
+			// The path is dropped whether or not the agent has one.
 			navmesh.ResetPath ();
 
 			//if the enemy is really dead, then make the clean shutdown as necessary for the soldier

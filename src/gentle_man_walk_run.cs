@@ -38,8 +38,8 @@ public class gentle_man_walk_run : MonoBehaviour {
 if (golden_effect_controller.is_golden_bullet || enemy_damage_script.is_dead)
 			return;
 		if (anim_controller.GetCurrentAnimatorStateInfo (0).IsName ("last_talk")) {
-			// The once flag lets the final talk resume walking only the first time it nears its
-			// end; it is never reset.
+			// The once flag lets each talk resume walking only the first time it nears its end; it
+			// is reset when the next talk starts.
 			if (anim_controller.GetCurrentAnimatorStateInfo (0).normalizedTime >= 0.9 && !once) {
 				walk_or_run = true;
 				once = true;
@@ -71,6 +71,7 @@ if (golden_effect_controller.is_golden_bullet || enemy_damage_script.is_dead)
 							game_manager_script.game_lost_called ();
 					} else {
 						anim_controller.SetBool ("talk", true);
+						once = false;
 						goto_next_pos ();
 					}
 }	}

@@ -8,7 +8,7 @@ public class escape_tests : test_scene {
 	Animator anim;
 	GameObject man;
 
-	// An escape mission of three soldiers; after two kills the gentle man walks two points.
+	// An escape mission of three soldiers; after two kills the gentle man walks two of three points.
 	public escape_tests () {
 		array_start_pos env = level (false, 0);
 		env.is_escape_mission = true;
@@ -20,7 +20,7 @@ public class escape_tests : test_scene {
 		body.AddComponent<identity_shower> ().target_is_high = true;
 		body.AddComponent<gentle_man_walk_run> ().is_escape_mission = true;
 		GameObject way = make ("gentle_man_pos", Vector3.zero, "gentle_man_pos");
-		way.AddComponent<class_of_trans> ().trasn = points (way, new Vector3 (0, 0, 22), new Vector3 (0, 0, 26));
+		way.AddComponent<class_of_trans> ().trasn = points (way, new Vector3 (0, 0, 22), new Vector3 (0, 0, 26), new Vector3 (0, 0, 30));
 		Engine.start ();
 		Engine.frames (2);
 		GameObject[] soldiers = GameObject.FindGameObjectsWithTag ("enemy_soldier");
@@ -37,6 +37,7 @@ public class escape_tests : test_scene {
 
 	[Fact]
 	public void gentle_man_comes_once_after_two_kills_talks_and_escapes () {
+		man.GetComponentInChildren<gentle_man_walk_run> ().points_to_go = 3;
 		Assert.True (InGameGUI.agent_arrive_or_not);
 		Assert.Single (GameObject.FindGameObjectsWithTag ("enemy_soldier"));
 		Assert.True (Engine.run_until (() => anim.GetBool ("talk"), 200));
@@ -45,9 +46,15 @@ public class escape_tests : test_scene {
 		Engine.frames (60);
 		Assert.Equal (at, anim.transform.position);
 
+		// He talks at each point before the last one.
+		anim.Play ("last_talk");
+		Assert.True (Engine.run_until (() => !anim.GetBool ("talk"), 60));
+		anim.Play ("walk");
+		Assert.True (Engine.run_until (() => anim.GetBool ("talk"), 200));
+		Assert.InRange (Vector3.Distance (new Vector3 (0, 0, 26), anim.transform.position), 0f, 0.2f);
 		anim.Play ("last_talk");
 		Assert.True (Engine.run_until (() => gui.Mode == 2, 300));
-		Assert.InRange (Vector3.Distance (new Vector3 (0, 0, 26), anim.transform.position), 0f, 0.2f);
+		Assert.InRange (Vector3.Distance (new Vector3 (0, 0, 30), anim.transform.position), 0f, 0.2f);
 	}
 
 	[Fact]

@@ -86,6 +86,8 @@ public class level_tests : test_scene {
 		Engine.start ();
 		Engine.frames (2);
 		gui.SendMessage (first);
+		Engine.frames (1);
+		gui.SendMessage (later);
 		Engine.frames (15);
 		Assert.Equal (mode, gui.Mode);
 

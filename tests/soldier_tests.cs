@@ -37,6 +37,17 @@ public class soldier_tests : test_scene {
 		Engine.frames (2);
 	}
 
+	// Fifteen firing rounds, each counted once however long the soldier stands between them.
+	void fire_fifteen_rounds (int frames_between) {
+		for (int round = 0; round < 15; round++) {
+			Assert.Equal (8f, agent.speed);
+			anim.Play ("firing_stand_tag");
+			Engine.frames (5);
+			anim.Play ("stand");
+			Engine.frames (frames_between);
+		}
+	}
+
 	[Fact]
 	public void soldier_wanders_between_free_points_and_alternates_its_looks () {
 		start (false);
@@ -66,13 +77,7 @@ public class soldier_tests : test_scene {
 		Assert.True (Engine.run_until (() => anim.GetBool ("crouch"), 100));
 		Assert.True (anim.GetBool ("one_frame"));
 		Vector3 cover = soldier.transform.position;
-		for (int round = 0; round < 15; round++) {
-			Assert.Equal (8f, agent.speed);
-			anim.Play ("firing_stand_tag");
-			Engine.frames (5);
-			anim.Play ("stand");
-			Engine.frames (1);
-		}
+		fire_fifteen_rounds (1);
 		Assert.Equal (4f, agent.speed);
 		Assert.True (anim.GetBool ("after_fire_simple_run"));
 		Engine.frames (120);
@@ -90,15 +95,35 @@ public class soldier_tests : test_scene {
 		Assert.True (Engine.run_until (() => anim.GetBool ("start_fire_for_pillar"), 100));
 		Assert.InRange (Vector3.Distance (pillar, soldier.transform.position), 2f, 4f);
 
-		anim.Play ("firing_stand_tag");
-		Engine.frames (5);
-		anim.Play ("stand");
-		Engine.frames (14);
-		Assert.Equal (8f, agent.speed);
-		Engine.frames (1);
+		fire_fifteen_rounds (3);
 		Assert.Equal (4f, agent.speed);
 		Assert.False (anim.GetBool ("start_fire_for_pillar"));
 		Assert.True (anim.GetBool ("after_fire_simple_run"));
+
+		// The next pillar has its own spot to run to.
+		Assert.True (Engine.run_until (() => anim.GetBool ("idle_pillar"), 200));
+		anim.Play ("idle_for_pillar");
+		Assert.True (Engine.run_until (() => anim.GetBool ("after_pillar_run"), 10));
+	}
+
+	[Fact]
+	public void a_soldier_asking_again_while_every_cover_point_is_held_keeps_its_own () {
+		start (false);
+		dest_positions cover = GameObject.FindGameObjectWithTag ("dest_pos").GetComponent<dest_positions> ();
+		enemy_movement1 movement = soldier.GetComponent<enemy_movement1> ();
+		cover.get_random_position_for_firing (movement, -1);
+		cover.get_random_position_for_firing (movement, -1);
+		Assert.True (System.Threading.Tasks.Task.Run (() => cover.get_random_position_for_firing (movement, 0)).Wait (1000));
+	}
+
+	[Fact]
+	public void a_soldier_wandering_at_the_world_origin_waits_for_firing_mode () {
+		start (false);
+		agent.speed = 0f;
+		soldier.transform.position = Vector3.zero;
+		Engine.frames (10);
+		Assert.False (logged ("Error"));
+		Assert.False (anim.GetBool ("crouch"));
 	}
 
 	[Fact]
