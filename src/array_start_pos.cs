@@ -19,7 +19,7 @@ public class array_start_pos : MonoBehaviour {
 	public void spawn_gentle_man () {
 
 		int id = Random.Range (0, gentle_man_start_pos.Length);
-		GameObject man = Instantiate (gentle_man, gentle_man_start_pos [id].position, gentle_man_start_pos [id].rotation) as GameObject;
+		GameObject man = Instantiate (gentle_man, gentle_man_start_pos [id].position, gentle_man_start_pos [id].rotation);
 
 		//the spawn id picks his destination
 		man.GetComponentInChildren<gentle_man_walk_run> ().my_spawn_is_gentleman_is (id);

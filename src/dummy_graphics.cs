@@ -42,7 +42,7 @@ public class dummy_graphics : MonoBehaviour
 		GameObject hit_obj = hit.collider.gameObject;
 		if ((hit_obj.tag == "enemy_soldier" || hit_obj.tag == "body" || hit_obj.tag == "chest") && bullet_manager.Instance.should_golden_bullet (hit_obj)) {
 			// The last enemy hit gets the golden bullet, flown from the camera.
-			GameObject bullet = Instantiate (golden_bullet, Camera.main.transform.position, Camera.main.transform.rotation) as GameObject;
+			GameObject bullet = Instantiate (golden_bullet, Camera.main.transform.position, Camera.main.transform.rotation);
 			bullet.SendMessage ("set_final_target", hit.point);
 			bullet.SendMessage ("set_final_gb", hit_obj);
 			return;

@@ -25,7 +25,7 @@ public class enemy_spawner : MonoBehaviour {
 
 			//the spawn points are used in turn
 			Transform point = spawn_pos.trasn [i % spawn_pos.trasn.Length];
-			GameObject car = Instantiate (humvee, point.position, point.rotation) as GameObject;
+			GameObject car = Instantiate (humvee, point.position, point.rotation);
 
 			//the spawn id picks the humvee's end point
 			car.SendMessage ("set_spawn_id", i);

@@ -108,7 +108,7 @@ public class game_starter : MonoBehaviour {
 		//instantiate the environment
 		if (env_array [level_no] != null) {
 			// env_array_pos must have an entry at the same index.
-			GameObject env_actual = Instantiate (env_array [level_no], env_array_pos [level_no].position, env_array_pos [level_no].rotation)as GameObject;
+			GameObject env_actual = Instantiate (env_array [level_no], env_array_pos [level_no].position, env_array_pos [level_no].rotation);
 
 			//get the reference to hte env script
 			array_start_pos start_pos_script = env_actual.GetComponent<array_start_pos> ();
@@ -123,7 +123,7 @@ public class game_starter : MonoBehaviour {
 				if (g <= 6 && g < prefabs_enemy_objs.Length) {
 					// Enemies take spawn points in order; with more elements than points the
 					// points are used again from the start.
-					GameObject enemy = Instantiate (prefabs_enemy_objs [g], start_pos_script.array_enemy_pos [counter].position, Quaternion.identity)as GameObject;
+					GameObject enemy = Instantiate (prefabs_enemy_objs [g], start_pos_script.array_enemy_pos [counter].position, Quaternion.identity);
 
 					//if the condition is violated as it is not for 7!!
 					if (g <= 6) {

@@ -142,7 +142,7 @@ public class humvee_controller : MonoBehaviour {
 
 
 				//then instantiate the destroyed car at the transform of the humvee
-				GameObject car = Instantiate (destroyed_car, transform.position, Quaternion.identity)as GameObject;
+				GameObject car = Instantiate (destroyed_car, transform.position, Quaternion.identity);
 				// The wreck takes the humvee's facing so the cover it gives matches where the
 				// vehicle stood.
 				car.transform.localEulerAngles = transform.localEulerAngles;
@@ -193,7 +193,7 @@ public class humvee_controller : MonoBehaviour {
 			if (destroyed_car != null) {
 
 				//then instantiate the destroyed car at the position of the humvee and spawn it to match the humvee transform
-				GameObject car = Instantiate (destroyed_car, transform.position, Quaternion.identity)as GameObject;
+				GameObject car = Instantiate (destroyed_car, transform.position, Quaternion.identity);
 				// Same orientation copy as in explode, so both kill paths leave the same wreck.
 				car.transform.localEulerAngles = transform.localEulerAngles;
 
@@ -202,7 +202,7 @@ public class humvee_controller : MonoBehaviour {
 				if (air_strike_explosion != null) {
 					// Spawned before Destroy so the effect uses the humvee's position while it
 					// still exists.
-					GameObject air_strike = Instantiate (air_strike_explosion, transform.position, Quaternion.identity)as GameObject;
+					GameObject air_strike = Instantiate (air_strike_explosion, transform.position, Quaternion.identity);
 				}
 
 				//then destroy the humvee
@@ -215,7 +215,7 @@ public class humvee_controller : MonoBehaviour {
 
 				if (air_strike_explosion != null) {
 					// With no wreck prefab, only the explosion effect marks the spot.
-					GameObject air_strike = Instantiate (air_strike_explosion, transform.position, Quaternion.identity)as GameObject;
+					GameObject air_strike = Instantiate (air_strike_explosion, transform.position, Quaternion.identity);
 				}
 
 				//then destroy the humvee
