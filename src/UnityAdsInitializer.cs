@@ -14,14 +14,11 @@ public class UnityAdsInitializer:MonoBehaviour
     /// </summary>
     void Start ()
     {
-		string _gameId = null;
-		_gameId = this.androidGameId;
-        
         if (Advertisement.isSupported)
         {
             if (!Advertisement.isInitialized)
             {
-                Advertisement.Initialize (_gameId, testMode);
+                Advertisement.Initialize (androidGameId, testMode);
             }
         }
 

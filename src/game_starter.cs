@@ -71,7 +71,7 @@ public class game_starter : MonoBehaviour {
 		if (play_it_is) {
 
 			// The lookup result is not used.
-			GameManager game_manager = Camera.main.GetComponent<GameManager> ();
+			Camera.main.GetComponent<GameManager> ();
 
 			// No level is built in this mode.
 			return;

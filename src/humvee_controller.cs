@@ -202,7 +202,7 @@ public class humvee_controller : MonoBehaviour {
 				if (air_strike_explosion != null) {
 					// Spawned before Destroy so the effect uses the humvee's position while it
 					// still exists.
-					GameObject air_strike = Instantiate (air_strike_explosion, transform.position, Quaternion.identity);
+					Instantiate (air_strike_explosion, transform.position, Quaternion.identity);
 				}
 
 				//then destroy the humvee
@@ -215,7 +215,7 @@ public class humvee_controller : MonoBehaviour {
 
 				if (air_strike_explosion != null) {
 					// With no wreck prefab, only the explosion effect marks the spot.
-					GameObject air_strike = Instantiate (air_strike_explosion, transform.position, Quaternion.identity);
+					Instantiate (air_strike_explosion, transform.position, Quaternion.identity);
 				}
 
 				//then destroy the humvee

@@ -28,10 +28,8 @@ public class vungle_implementation : MonoBehaviour
         string[] placementIDs = new string[placements.Keys.Count];
         placements.Keys.CopyTo(placementIDs, 0);
 
-        string AppID = androidAppID;
-
         // Every key in placements is registered with the SDK as a placement id.
-        Vungle.init(AppID, placementIDs);
+        Vungle.init(androidAppID, placementIDs);
 
         initializeEventHandlers();
     }
