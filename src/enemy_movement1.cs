@@ -59,7 +59,7 @@ public class enemy_movement1 : MonoBehaviour {
 	/// <summary>
 	/// Lets start_firing ask for the first firing point only once, however often it is called.
 	/// </summary>
-	bool is_firing_mode_already_on = true;						//before the initial firing mode gets activated, this variable will be true only
+	bool is_firing_mode_not_on_yet = true;						//before the initial firing mode gets activated, this variable will be true only
 
 	/// <summary>
 	/// Separate from en_dam.is_dead so the shutdown runs only on the first dead frame.
@@ -677,12 +677,12 @@ public class enemy_movement1 : MonoBehaviour {
 
 		//now doing some work with the positions, as this function gets called only one time
 
-		if (is_firing_mode_already_on) {
+		if (is_firing_mode_not_on_yet) {
 			// Makes sure the dest_positions reference exists before the first request.
 			get_destination_position_script ();
 			// Blocks repeat requests, so calling start_firing again does not move the soldier to
 			// another cover.
-			is_firing_mode_already_on = false;
+			is_firing_mode_not_on_yet = false;
 			// Set again for the first firing round.
 			firsttime_look_towards_player_bool = true;
 			// recieve_pos_firing is still -1 here, so no point is freed.

@@ -11,7 +11,7 @@ public class gentle_man_walk_run : MonoBehaviour {
 	private bool local_flag_for_alarm;
 	private enemy_damage enemy_damage_script;
 	private Animator anim_controller;
-	private int local_temp;
+	private int pos_index;
 	private bool once;
 	public int my_spawn_id_is;
 
@@ -30,7 +30,7 @@ public class gentle_man_walk_run : MonoBehaviour {
 		dest_pos = GameObject.FindGameObjectWithTag("gentle_man_dest_pos").GetComponent<class_of_trans>().trasn[my_spawn_id_is];
 
 		else
-			dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[local_temp];
+			dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[pos_index];
 		
 	}
 
@@ -63,8 +63,8 @@ if (golden_effect_controller.is_golden_bullet || enemy_damage_script.is_dead)
 
 					// The next index must stay below the length of trasn on the gentle_man_pos
 					// object.
-					local_temp += 1;
-					if (local_temp >= points_to_go) {
+					pos_index += 1;
+					if (pos_index >= points_to_go) {
 						if (game_manager_script.is_game_ended ())
 							;
 						else if (gameObject.GetComponent<identity_shower>().target_is_high)
@@ -91,15 +91,15 @@ if (Gun.flag_alarmed && !local_flag_for_alarm) {
 		dest_pos = GameObject.FindGameObjectWithTag ("gentle_man_pos").GetComponent<class_of_trans> ().trasn [(points_to_go-1)];
 		// Setting this to points_to_go makes the increment on arrival reach the end branch, so he
 		// does not stop to talk after the alarm run.
-		local_temp = points_to_go;
+		pos_index = points_to_go;
 			walk_or_run = true;
 	}
 
 	public void goto_next_pos () {
-		dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[local_temp];
+		dest_pos = GameObject.FindGameObjectWithTag("gentle_man_pos").GetComponent<class_of_trans>().trasn[pos_index];
 	}
 
-	public void my_spawn_is_gentleman_is (int temp) {
-		my_spawn_id_is = temp;
+	public void my_spawn_is_gentleman_is (int spawn_id) {
+		my_spawn_id_is = spawn_id;
 	}
 }
