@@ -32,7 +32,7 @@ public class fade_in_out : MonoBehaviour
 
 			render_to_fade.material.SetColor ("_TintColor", end_color);
 
-			if (end_color.a >= 0.5f) {
+			if (end_color.a >= fade_out_value) {
 				lerper = 0;
 				is_fade_out = false;
 			}
