@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.AI;
 
-// The start: does the engine's part for one level, and no more. It builds the level's scene in code,
+// Does the engine's part for one level, and no more. It builds the level's scene in code,
 // as a Unity scene would hold it, starts it, and plays it as a player would: it aims the camera and
 // clicks Fire, printing what the game logs, plays and shows, until the level ends.
 public static class example_level {

@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 using static example_level;
 
-// Job 12: the ads, on stand-ins that have no ad to show.
+// The ads, on stand-ins that have no ad to show.
 public class ads_tests : test_scene {
 
 	vungle_implementation vungle;

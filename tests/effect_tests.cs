@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static example_level;
 
-// Job 13: the effect helpers.
+// The effect helpers.
 public class effect_tests : test_scene {
 
 	[Fact]

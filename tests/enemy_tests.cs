@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using Xunit;
 using static example_level;
 
-// Jobs 4, 5 and 8: the humvee, the barrel and the enemies' health.
+// The humvee, the barrel and the enemies' health.
 public class enemy_tests : test_scene {
 
 	// The spawner sends one humvee, which has two end points to pick from by its spawn id.

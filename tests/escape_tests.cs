@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static example_level;
 
-// Job 10: the escape mission's gentle man, the agent.
+// The escape mission's gentle man, the agent.
 public class escape_tests : test_scene {
 
 	Animator anim;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static example_level;
 
-// Jobs 1 and 9: the level start, and the level's outcome.
+// The level start, and the level's outcome.
 public class level_tests : test_scene {
 
 	[Fact]

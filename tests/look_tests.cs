@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static example_level;
 
-// Job 2: the environment's look at level start.
+// The environment's look at level start.
 public class look_tests : test_scene {
 
 	env_start_meta look;

@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using Xunit;
 using static example_level;
 
-// Jobs 6 and 7: the player's shot through the Fire button, and the golden bullet.
+// The player's shot through the Fire button, and the golden bullet.
 public class shot_tests : test_scene {
 
 	InGameGUI permit;

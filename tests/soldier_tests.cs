@@ -3,7 +3,7 @@ using UnityEngine.AI;
 using Xunit;
 using static example_level;
 
-// Job 3: the soldier's patrol and cover. The Animator's Play stands in for the controller's states.
+// The soldier's patrol and cover. The Animator's Play stands in for the controller's states.
 public class soldier_tests : test_scene {
 
 	GameObject soldier;

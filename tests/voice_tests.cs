@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static example_level;
 
-// Job 11: the voice lines.
+// The voice lines.
 public class voice_tests : test_scene {
 
 	interactive_sound_player lines;
