@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.AI;
+using System.Threading.Tasks;
 using Xunit;
 using static example_level;
 
@@ -107,13 +108,14 @@ public class soldier_tests : test_scene {
 	}
 
 	[Fact]
-	public void a_soldier_asking_again_while_every_cover_point_is_held_keeps_its_own () {
+	public async Task a_soldier_asking_again_while_every_cover_point_is_held_keeps_its_own () {
 		start (false);
 		dest_positions cover = GameObject.FindGameObjectWithTag ("dest_pos").GetComponent<dest_positions> ();
 		enemy_movement1 movement = soldier.GetComponent<enemy_movement1> ();
 		cover.get_random_position_for_firing (movement, -1);
 		cover.get_random_position_for_firing (movement, -1);
-		Assert.True (System.Threading.Tasks.Task.Run (() => cover.get_random_position_for_firing (movement, 0)).Wait (1000));
+		Task ask = Task.Run (() => cover.get_random_position_for_firing (movement, 0));
+		Assert.Same (ask, await Task.WhenAny (ask, Task.Delay (1000)));
 	}
 
 	[Fact]
